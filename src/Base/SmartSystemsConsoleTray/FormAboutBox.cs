@@ -18,7 +18,7 @@ namespace SysMonClientDialogs
         private System.Windows.Forms.Button buttonOk;
         private System.Windows.Forms.Label labelCopyright;
         private System.Windows.Forms.Label labelGraphic;
-        private System.Windows.Forms.Label labelDorlelioSmartSystems;
+        private System.Windows.Forms.Label labelProductName;
 		private System.Windows.Forms.GroupBox groupBoxUserLevel;
 		private System.Windows.Forms.Label labelUser;
         private System.Windows.Forms.Label labelServer;
@@ -60,7 +60,7 @@ namespace SysMonClientDialogs
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormAboutBox));
-            this.labelDorlelioSmartSystems = new System.Windows.Forms.Label();
+            this.labelProductName = new System.Windows.Forms.Label();
             this.buttonOk = new System.Windows.Forms.Button();
             this.labelCopyright = new System.Windows.Forms.Label();
             this.labelGraphic = new System.Windows.Forms.Label();
@@ -73,15 +73,15 @@ namespace SysMonClientDialogs
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();
 			// 
-            // labelDorlelioSmartSystems
+            // labelProductName
             // 
-            this.labelDorlelioSmartSystems.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.labelDorlelioSmartSystems.Location = new System.Drawing.Point(224, 16);
-            this.labelDorlelioSmartSystems.Name = "labelDorlelioSmartSystems";
-            this.labelDorlelioSmartSystems.Size = new System.Drawing.Size(216, 16);
-            this.labelDorlelioSmartSystems.TabIndex = 1;
-            this.labelDorlelioSmartSystems.Text = "SmartSystems Console Tray";
-            this.labelDorlelioSmartSystems.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labelProductName.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+            this.labelProductName.Location = new System.Drawing.Point(224, 16);
+            this.labelProductName.Name = "labelProductName";
+            this.labelProductName.Size = new System.Drawing.Size(216, 16);
+            this.labelProductName.TabIndex = 1;
+            this.labelProductName.Text = "SmartSystems Console Tray";
+            this.labelProductName.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 
 			// buttonOk
 			// 
@@ -167,7 +167,7 @@ namespace SysMonClientDialogs
 			this.Controls.Add(this.labelCopyright);
 			this.Controls.Add(this.groupBox1);
 			this.Controls.Add(this.buttonOk);
-			this.Controls.Add(this.labelDorlelioSmartSystems);
+			this.Controls.Add(this.labelProductName);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
