@@ -22,7 +22,7 @@ namespace SysMonClientDialogs
 		private System.Windows.Forms.GroupBox groupBoxUserLevel;
 		private System.Windows.Forms.Label labelUser;
         private System.Windows.Forms.Label labelServer;
-		private System.Windows.Forms.GroupBox groupBox1;
+		private System.Windows.Forms.GroupBox groupBoxVersions;
 		private System.Windows.Forms.Button buttonVersions;
 
 		/// <summary>
@@ -67,10 +67,10 @@ namespace SysMonClientDialogs
 			this.groupBoxUserLevel = new System.Windows.Forms.GroupBox();
 			this.labelUser = new System.Windows.Forms.Label();
             this.labelServer = new System.Windows.Forms.Label();
-			this.groupBox1 = new System.Windows.Forms.GroupBox();
+			this.groupBoxVersions = new System.Windows.Forms.GroupBox();
 			this.buttonVersions = new System.Windows.Forms.Button();
 			this.groupBoxUserLevel.SuspendLayout();
-			this.groupBox1.SuspendLayout();
+			this.groupBoxVersions.SuspendLayout();
 			this.SuspendLayout();
 			// 
             // labelProductName
@@ -136,16 +136,16 @@ namespace SysMonClientDialogs
             this.labelServer.TabIndex = 7;
             this.labelServer.Text = "SmartSystems Server: ";
             // 
-			// groupBox1
+			// groupBoxVersions
 			// 
-			this.groupBox1.Controls.Add(this.buttonVersions);
-			this.groupBox1.Controls.Add(this.labelServer);
-			this.groupBox1.Location = new System.Drawing.Point(168, 64);
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(312, 80);
-			this.groupBox1.TabIndex = 7;
-			this.groupBox1.TabStop = false;
-			this.groupBox1.Text = "Versions";
+			this.groupBoxVersions.Controls.Add(this.buttonVersions);
+			this.groupBoxVersions.Controls.Add(this.labelServer);
+			this.groupBoxVersions.Location = new System.Drawing.Point(168, 64);
+			this.groupBoxVersions.Name = "groupBoxVersions";
+			this.groupBoxVersions.Size = new System.Drawing.Size(312, 80);
+			this.groupBoxVersions.TabIndex = 7;
+			this.groupBoxVersions.TabStop = false;
+			this.groupBoxVersions.Text = "Versions";
 			// 
 			// buttonVersions
 			// 
@@ -165,7 +165,7 @@ namespace SysMonClientDialogs
 			this.Controls.Add(this.groupBoxUserLevel);
 			this.Controls.Add(this.labelGraphic);
 			this.Controls.Add(this.labelCopyright);
-			this.Controls.Add(this.groupBox1);
+			this.Controls.Add(this.groupBoxVersions);
 			this.Controls.Add(this.buttonOk);
 			this.Controls.Add(this.labelProductName);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -178,7 +178,7 @@ namespace SysMonClientDialogs
 			this.Load += new System.EventHandler(this.FormAboutBox_Load);
 			this.groupBoxUserLevel.ResumeLayout(false);
 			this.groupBoxUserLevel.PerformLayout();
-			this.groupBox1.ResumeLayout(false);
+			this.groupBoxVersions.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
 		#endregion
